@@ -25,12 +25,7 @@ namespace Microsoft.MediaCenter.AddIn
 
     public class AddInHost
     {
-        private readonly HostControl mhcControl = new HostControl();
-
-        public HostControl HostControl
-        {
-            get { return mhcControl; }
-        }
+        public HostControl HostControl { get; } = new HostControl();
     }
 
     public class HostControl
