@@ -55,7 +55,7 @@ namespace HP_Remote_Solution
             // WndProc can receive WM_COPYDATA sent to the hidden window.
             while (true)
             {
-                System.Threading.Thread.Sleep((System.Int32)(100));
+                Thread.Sleep(100);
                 Application.DoEvents();
             }
         }
