@@ -64,20 +64,20 @@ namespace HP_Remote_Solution
         /// Sequential layout matches the Win32 COPYDATASTRUCT so PtrToStructure can read it from
         /// LParam.
         /// </summary>
-        [StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential)]
         private struct COPYDATASTRUCT
         {
-            public System.IntPtr dwData;
+            public IntPtr dwData;
             public int cbData;
-            public System.IntPtr lpData;
+            public IntPtr lpData;
         }
 
         protected override void WndProc(ref Message m)
         {
             if (m.Msg == WM_COPYDATA)
             {
-                MyAddIn.COPYDATASTRUCT copydata = (COPYDATASTRUCT)System.Runtime.InteropServices.Marshal.PtrToStructure(
-                    m.LParam, typeof(MyAddIn.COPYDATASTRUCT));
+                COPYDATASTRUCT copydata = (COPYDATASTRUCT)Marshal.PtrToStructure(
+                    m.LParam, typeof(COPYDATASTRUCT));
 
                 // The command is carried in dwData alone; cbData and lpData are never read, and
                 // unknown values are ignored.
